@@ -138,6 +138,7 @@ public class Menu : MonoBehaviour
             GUI.DrawTexture(new Rect(SW * 0.2f, SH * 0.2f, SW * 0.6f, SH * 0.6f), bgQuit);
             if (GUI.Button(new Rect(SW * 0.26f, SH * 0.3f + SH * 0.28f, SW * 0.13f, SH * 0.13f), string.Empty, texQuit))
             {
+                Application.Quit();
             }
             // This button sits at 0.595 of the width, level with the quit button, and only closes
             // the dialog.
