@@ -35,7 +35,6 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject;
         internal bool started;
 
         internal void Send(string methodName) => GetType().GetMethod(methodName)?.Invoke(this, null);
@@ -89,7 +88,6 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             var component = (Component)Activator.CreateInstance(componentType);
-            component.gameObject = this;
             // Public GUIStyle fields are filled, as Unity's serializer fills them.
             foreach (var field in componentType.GetFields().Where(f => f.FieldType == typeof(GUIStyle))) field.SetValue(component, new GUIStyle());
             components.Add(component);
