@@ -3,9 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The engine's state is static, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
+// The engine's state is static: the tests share one class, so they run one at a time.
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
