@@ -13,17 +13,11 @@ public class Menu : MonoBehaviour
     public static bool isQuit = false;
     public GUISkin mySkin;
     /// <summary>
-    /// These are the screen size captured when the component is constructed. All button rectangles
-    /// are laid out from them.
+    /// These are the screen size, read again at each GUI pass. All button rectangles are laid out
+    /// from them.
     /// </summary>
     private float SW, SH;
     public GameObject MenuAudio;
-
-    public Menu()
-    {
-        this.SW = Screen.width;
-        this.SH = Screen.height;
-    }
 
     public virtual void Start()
     {
@@ -74,6 +68,8 @@ public class Menu : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.skin = mySkin;
+        this.SW = Screen.width;
+        this.SH = Screen.height;
         GUI.DrawTexture(new Rect(Screen.width * 0.18f, Screen.height * 0.08f, Screen.width * 0.65f, Screen.height * 0.25f), texTitle);
         if (!isQuit)
         {

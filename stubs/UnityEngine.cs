@@ -120,8 +120,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width => 1280;
-        public static int height => 720;
+        // The device's screen, in pixels; it changes when the device turns.
+        public static int width = 1280, height = 720;
     }
 
     // Settings are kept in a file beside the program, so that they survive a restart.

@@ -12,6 +12,8 @@ public class GameTests
     {
         File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
         Menu.isQuit = false;
+        Screen.width = 1280;
+        Screen.height = 720;
         Console.SetOut(output);
         Program.Start();
     }
@@ -45,6 +47,15 @@ public class GameTests
         Assert.Contains("button musicOff", output.ToString());
         Assert.Contains("MenuAudio active", Run("click 1100 330", "click 1100 440", "look"));
         Assert.Equal("True", PlayerPrefs.GetString("SoundOn"));
+    }
+
+    [Fact]
+    public void MenuButtonsFollowTheScreenWhenTheDeviceTurns()
+    {
+        Run("look");
+        Screen.width = 720;
+        Screen.height = 1280;
+        Assert.Contains("button musicOn 590.4,512 93.6x166.4", Run("look"));
     }
 
     [Fact]
