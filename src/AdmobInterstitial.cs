@@ -10,7 +10,7 @@ public class AdmobInterstitial : MonoBehaviour {
     public static string InterUnit_Id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
     [System.NonSerialized]
     static int iTime;
-    public bool bol_ = true;	
+    public bool showAd = true;	
 	public virtual void Awake () {
 		s_Controller =this;
         /* setting androidjavaobject for playads class */
@@ -22,11 +22,10 @@ public class AdmobInterstitial : MonoBehaviour {
 
 	public virtual void  Update () {
      /* check interstitial ad data loaded and our condition true then instersitial ad shown*/
-		bool bol_v=  jo.Call<bool> ("isInterstitialLoaded");		
-        if (bol_v && bol_)
+        if (jo.Call<bool> ("isInterstitialLoaded") && showAd)
         {
             // Cleared before the display call, so this instance shows the ad at most once.
-            bol_ = false;
+            showAd = false;
             jo.Call("displayInterstitial");
         }
     }
