@@ -6,14 +6,14 @@ public class EnemyInstantiate : MonoBehaviour
     public GameObject enemy1, enemy2, enemy3, enemy4, enemy5;
 	Vector3 position1 = new Vector3(0.05422841f, 1.028054f, -0.20699f), position2 = new Vector3(0.0679744f, 1.047947f, -0.1808968f), position3 = new Vector3(0.05422841f, 1.028054f, -0.20699f), position4 = new Vector3(0.05040468f, 1.025586f, -0.2015723f), position5 = new Vector3(0.05331565f, 1.026737f, -0.2241029f);
     GameObject enemyIns1, enemyIns2, enemyIns3, enemyIns4, enemyIns5;
-    bool startposition, enemyinstantiate = false;
+    bool spawnScheduled, enemyinstantiate = false;
      public virtual void Update()
     {
-        // Runs once: startposition stops later frames from queuing more 16-second Invoke calls.
-        if (enemyinstantiate == false && startposition==false)
+        // Runs once: spawnScheduled stops later frames from queuing more 16-second Invoke calls.
+        if (enemyinstantiate == false && spawnScheduled==false)
         {
             Invoke("CheckInstantiateEnemy", 16);
-            startposition = true;
+            spawnScheduled = true;
         }
         if (enemyinstantiate == true)
         {
