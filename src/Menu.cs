@@ -61,8 +61,8 @@ public class Menu : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape)) isQuit = !isQuit;
         // The music object follows the saved setting every frame, so a toggle made in OnGUI takes
         // effect on the next Update.
-        if (PlayerPrefs.GetString("MusicOn") == "True") MenuAudio.gameObject.SetActive(true);
-        if (PlayerPrefs.GetString("MusicOn") == "False") MenuAudio.gameObject.SetActive(false);
+        if (PlayerPrefs.GetString("MusicOn") == "True") MenuAudio.SetActive(true);
+        if (PlayerPrefs.GetString("MusicOn") == "False") MenuAudio.SetActive(false);
     }
 
     public virtual void OnGUI()

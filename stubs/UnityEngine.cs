@@ -75,8 +75,6 @@ namespace UnityEngine
             scene.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public void SetActive(bool value)
         {
             if (active != value) Console.WriteLine(name + (value ? " active" : " inactive"));
