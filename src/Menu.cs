@@ -152,8 +152,7 @@ public class Menu : MonoBehaviour
     /// </summary>
     public virtual void LoadMyResources()
     {
-        GameObject AdmobInterstitialObj = new GameObject("Admob");
-        AdmobInterstitialObj.AddComponent("AdmobInterstitial");
+        new GameObject("Admob").AddComponent("AdmobInterstitial");
         this.missionBtn.normal.background = (Texture2D)Resources.Load("missionBtn");
         this.missionBtn.hover.background = (Texture2D)Resources.Load("missionBtn1");
         this.missionBtn.active.background = (Texture2D)Resources.Load("missionBtn1");
