@@ -1,14 +1,9 @@
 using UnityEngine;
 
-[System.Serializable]
 public class AdmobInterstitial : MonoBehaviour {
-    [System.NonSerialized]
     static AdmobInterstitial s_Controller;
-    [System.NonSerialized]
     static AndroidJavaObject jo;
-    [System.NonSerialized]
     public static string InterUnit_Id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-    [System.NonSerialized]
     static int iTime;
     public bool showAd = true;	
 	public virtual void Awake () {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class EnemyInstantiate : MonoBehaviour
 {
     public GameObject enemy1, enemy2, enemy3, enemy4, enemy5;

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 
-[System.Serializable]
 public class Menu : MonoBehaviour
 {
     private Texture texTitle;
@@ -9,7 +8,6 @@ public class Menu : MonoBehaviour
     private Texture bgQuit;
     private Texture2D texBG;
     public GUIStyle texQuit, texNo;
-    [System.NonSerialized]
     public static bool isQuit = false;
     public GUISkin mySkin;
     /// <summary>

@@ -1,10 +1,7 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Share : MonoBehaviour {
-    [System.NonSerialized]
     static AndroidJavaObject jo;
-    [System.NonSerialized]
     public static string Store_Url = "https://play.google.com/store/apps/details?id=com.example.gunship.battle";
 	public virtual void Awake () {
         /* setting androidjavaobject for share class */
