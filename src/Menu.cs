@@ -186,8 +186,4 @@ public class Menu : MonoBehaviour
         Handheld.StartActivityIndicator();
         yield return new WaitForSeconds(0f);
     }
-
-    public virtual void Main()
-    {
-    }
 }
